@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SelectedWithMouseScript: MonoBehaviour {
+    [System.NonSerialized]
+    public static GameObject selectedGameObject;
+    
+    public virtual void Update () {
+        Ray ray = new Ray (); 
+        RaycastHit hit = new RaycastHit ();
+        ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+        if (Physics.Raycast (ray, out hit, 10f)) {
+            selectedGameObject = hit.collider.gameObject;
+            
+        } else {
+            selectedGameObject = null;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class obj_create : MonoBehaviour
+{
+    public virtual void Update()
+    {
+        if (Input.GetMouseButton(0))
+        {
+            GameObject cube = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/", typeof(GameObject)));
+            Vector3 _mousePosition = Input.mousePosition;
+            _mousePosition.z = _mousePosition.y / 50;
+            if (_mousePosition.z < 7) _mousePosition.z = 7;
+            Vector3 _screenPosition = GetComponent<Camera>().ScreenToWorldPoint(_mousePosition);
+            if (_screenPosition.y < 0.5f) _screenPosition.y = 0.5f;
+            float r = UnityEngine.Random.value * 360;
+            Debug.Log(_screenPosition);
+            cube.transform.position = _screenPosition;
+            cube.transform.Rotate(r, r, r);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
