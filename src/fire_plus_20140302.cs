@@ -165,6 +165,7 @@ public class fire_plus_20140302 : MonoBehaviour
                     fire = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/fire001"));
                     maki.transform.position = Camera.main.ScreenToWorldPoint(ScreenPosition);
                     maki.transform.Rotate(0, r, r);
+                    fire.transform.position = maki.transform.position;
                     fire.transform.parent = maki.transform.Find("fire_trigger");
 
                     UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load(

@@ -101,8 +101,9 @@ public class fire_plus_free: MonoBehaviour {
                     fire = ((GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/fire001")));
                     maki.transform.position = Camera.main.ScreenToWorldPoint (ScreenPosition);
                     maki.transform.Rotate (0, r, r);
+                    fire.transform.position = maki.transform.position;
                     fire.transform.parent = maki.transform.Find ("fire_trigger");
-                    ((GameObject)GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/TimerPush", typeof(GameObject))));
+                    GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/TimerPush", typeof(GameObject)));
                     if (!(maki.transform.position.y <= 0)) GameObject.DestroyObject (maki, 0);
                     else if (!(maki.transform.position.y >= -2)) GameObject.DestroyObject (maki, 0);
                     else if (Time.timeScale == 0) {
