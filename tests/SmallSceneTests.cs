@@ -28,6 +28,7 @@ public class SmallSceneTests : SceneTest
         Assert.Equal(1, Lines("Single OK!!"));
 
         Tap(10, 10);
+        Wait(0.2f);
         Tap(10, 10);
         Wait(0.5f);
         Assert.Equal(1, Lines("Double OK!!"));
