@@ -22,8 +22,7 @@ public class GameTests : SceneTest
     [InlineData("fire_plus_free")]
     public void TapDropsALogAndHoldLaysBurningKindlingWithinTheCapsAndBounds(string controller)
     {
-        Player.Start(controller);
-        var game = (dynamic)Camera.main.GetComponent(Host.FindType(controller));
+        var game = Game(controller);
         game.makiNumber = 2;
         game.takitukeNumber = 2;
         Pointer(240, 150, true);

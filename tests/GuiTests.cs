@@ -8,12 +8,6 @@ public class GuiTests : SceneTest
 {
     const float Bar = 780;
 
-    static dynamic Game(string controller)
-    {
-        Player.Start(controller);
-        return Camera.main.GetComponent(Host.FindType(controller));
-    }
-
     [Fact]
     public void ResetLoadsLevelTest()
     {

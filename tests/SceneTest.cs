@@ -24,6 +24,13 @@ public abstract class SceneTest : System.IDisposable
     protected string Output => output.ToString();
     protected int Lines(string text) => Regex.Matches(Output, Regex.Escape(text)).Count;
 
+    // The player's game scene with the named controller on its camera.
+    protected static dynamic Game(string controller)
+    {
+        Player.Start(controller);
+        return Camera.main.GetComponent(Host.FindType(controller));
+    }
+
     protected static void Wait(float seconds, float frameTime = FrameTime)
     {
         for (var n = (int)System.Math.Round(seconds / frameTime); n > 0; n--) Host.Step(frameTime);
