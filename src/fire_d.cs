@@ -26,6 +26,7 @@ public class fire_d: MonoBehaviour {
         GameObject.DestroyObject (this.transform.gameObject, 3);
         var activemaki = this.transform.parent.gameObject;
         var aaa = ((GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/fire001")));
+        aaa.transform.position = activemaki.transform.position;
         aaa.transform.parent = activemaki.transform;
     }
     public virtual void Update () {

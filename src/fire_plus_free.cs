@@ -225,7 +225,7 @@ public class fire_plus_free: MonoBehaviour {
         OptionFlag = false;
     }
     public virtual IEnumerator HelpFalse () {
-        yield return new WaitForSeconds (0.1f);
+        yield return new WaitForSecondsRealtime (0.1f);
         helpText = GameObject.Find ("helpText(Clone)");
         Destroy (helpText, 0);
         Time.timeScale = 1;

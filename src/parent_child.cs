@@ -79,6 +79,8 @@ public class parent_child : MonoBehaviour {
 				Debug.Log("fireNum = " + fireNum + "  fireNum2 = " + fireNum2);
 				MoveFlag = true;
 				MoveTime = 0;
+			}else{
+				MoveFlag = false;
 			}
 		}
 		

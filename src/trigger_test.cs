@@ -47,6 +47,7 @@ public class trigger_test : MonoBehaviour {
 									Destroy(toChild.gameObject,1);
 								}
 								fireNew =(GameObject)Instantiate(Resources.Load("Prefabs/fire_L"));
+								fireNew.transform.position=transform.position;
 								fireNew.transform.parent=transform;
 							}
 						}

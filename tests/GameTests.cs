@@ -79,6 +79,7 @@ public class GameTests : SceneTest
         }
         GameObject timed = Wood(), burnt = Wood(), large = Wood();
         burnt.transform.localScale = new Vector3(1, 0.5f, 1);
+        large.transform.position = new Vector3(0, -1, 5);
         var timedFire = Fire("fire001", timed);
         var burntFire = Fire("fire002", burnt);
         var largeFire = Fire("fire_L", large);
@@ -88,7 +89,7 @@ public class GameTests : SceneTest
 
         Wait(57, 1);
         Assert.False(Emitting(largeFire));
-        Assert.True(large.transform.Find("fire_trigger/fire001(Clone)"));
+        Near(large.transform.position, large.transform.Find("fire_trigger/fire001(Clone)").position);
         Wait(3, 1);
         Assert.False(largeFire);
 
@@ -137,6 +138,8 @@ public class GameTests : SceneTest
         Fire("fire002", d);
         Wait(FrameTime);
         Assert.True(c.transform.Find("fire_trigger/fire_L(Clone)") || d.transform.Find("fire_trigger/fire_L(Clone)"));
+        var flame = GameObject.Find("fire_L(Clone)").transform;
+        Near(flame.parent.position, flame.position);
 
         var large = Spawn("maki002", 0, -1, 14);
         Fire("fire_L", large);

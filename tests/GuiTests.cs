@@ -47,6 +47,12 @@ public class GuiTests : SceneTest
         Assert.False(GameObject.Find("helpText(Clone)"));
 
         Tap(420, Bar);
+        Tap(240, 600);
+        Wait(0.2f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(GameObject.Find("helpText(Clone)"));
+
+        Tap(420, Bar);
         Tap(240, 200);
         Wait(0.2f);
         Assert.Equal(1, Time.timeScale);
@@ -55,7 +61,10 @@ public class GuiTests : SceneTest
         Tap(420, Bar);
         Tap(60, Bar);
         if (controller == "fire_plus_20140302")
+        {
             Assert.Equal("level01_1012", Application.loadedLevelName);
+            Assert.Equal(1, Time.timeScale);
+        }
         else
         {
             Assert.True(game.OptionFlag);

@@ -15,10 +15,11 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<(MonoBehaviour behaviour, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
-        static readonly List<(MonoBehaviour behaviour, IEnumerator routine, float due, int frame)> routines = new List<(MonoBehaviour, IEnumerator, float, int)>();
+        static readonly List<(MonoBehaviour behaviour, IEnumerator routine, Func<bool> due)> routines = new List<(MonoBehaviour, IEnumerator, Func<bool>)>();
         static readonly List<(Object obj, float due)> destroys = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int frame;
+        static float realtime;
         internal static string pendingLevel;
 
         /// <summary>Builds the scene of the named level; called by Load and by Application.LoadLevel.</summary>
@@ -31,6 +32,7 @@ namespace UnityEngine
         {
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
+            realtime += frameTime;
             frame++;
             Input.BeginFrame();
             foreach (var b in Behaviours().Where(b => !b.started))
@@ -42,7 +44,7 @@ namespace UnityEngine
             foreach (var b in Behaviours().Where(b => b.started)) Send(b, "Update");
             foreach (var i in invokes.Where(i => i.due <= Time.time).ToList())
                 if (invokes.Remove(i)) Send(i.behaviour, i.method);
-            foreach (var r in routines.Where(r => r.frame < 0 ? r.due <= Time.time : r.frame < frame).ToList())
+            foreach (var r in routines.Where(r => r.due()).ToList())
                 if (routines.Remove(r) && r.behaviour) Resume(r.behaviour, r.routine);
             foreach (var b in Behaviours().Where(b => b.GetComponent<Camera>() != null)) Send(b, "OnPreCull");
             foreach (var b in Behaviours()) { GUI.origin = default; Send(b, "OnGUI"); }
@@ -109,7 +111,14 @@ namespace UnityEngine
                 if (!routine.MoveNext()) return;
             }
             catch (Exception e) { Console.Error.WriteLine(e); return; }
-            routines.Add(routine.Current is WaitForSeconds w ? (b, routine, Time.time + w.seconds, -1) : (b, routine, 0, frame));
+            float time = Time.time, real = realtime;
+            int started = frame;
+            routines.Add((b, routine, routine.Current switch
+            {
+                WaitForSeconds w => () => time + w.seconds <= Time.time,
+                WaitForSecondsRealtime w => () => real + w.seconds <= realtime,
+                _ => () => started < frame
+            }));
         }
 
         internal static void Destroy(Object obj, float t)
