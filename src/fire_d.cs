@@ -18,21 +18,21 @@ public class fire_d: MonoBehaviour {
         if (detachChildren) {
             this.transform.DetachChildren ();
         }
-        ((ParticleSystem)this.GetComponent (typeof(ParticleSystem))).enableEmission = false;
+        this.GetComponent<ParticleSystem> ().enableEmission = false;
         GameObject.DestroyObject (this.transform.parent.gameObject, 3);
     }
     public virtual void Destroy60 () {
-        ((ParticleSystem)this.GetComponent (typeof(ParticleSystem))).enableEmission = false;
+        this.GetComponent<ParticleSystem> ().enableEmission = false;
         GameObject.DestroyObject (this.transform.gameObject, 3);
         var activemaki = this.transform.parent.gameObject;
-        var aaa = ((GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/fire001")));
+        var aaa = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/fire001"));
         aaa.transform.position = activemaki.transform.position;
         aaa.transform.parent = activemaki.transform;
     }
     public virtual void Update () {
         var activemaki = this.transform.parent.gameObject;
         if (!(activemaki.transform.parent.gameObject.transform.localScale.y >= 0.51f)) {
-            ((ParticleSystem)this.GetComponent (typeof(ParticleSystem))).enableEmission = false;
+            this.GetComponent<ParticleSystem> ().enableEmission = false;
             GameObject.DestroyObject (this.gameObject, 3);
         }
     }

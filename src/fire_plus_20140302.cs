@@ -41,7 +41,7 @@ public class fire_plus_20140302 : MonoBehaviour
 
         #region Preload
         //Insects Sound Loader
-        BugSound = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/BugSound", typeof(GameObject)));
+        BugSound = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/BugSound", typeof(GameObject)));
         #endregion
     }
 
@@ -120,8 +120,8 @@ public class fire_plus_20140302 : MonoBehaviour
                 Taki = ta.Length;
                 if (Taki < makiNumber)
                 {
-                    if (r < 180) maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/maki002", typeof(GameObject)));
-                    else maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/maki003", typeof(GameObject)));
+                    if (r < 180) maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki002", typeof(GameObject)));
+                    else maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki003", typeof(GameObject)));
                     maki.transform.position = Camera.main.ScreenToWorldPoint(ScreenPosition);
                     maki.transform.Rotate(0, r, r);
 
@@ -141,9 +141,9 @@ public class fire_plus_20140302 : MonoBehaviour
         //Push ok
         if (Input.GetMouseButtonDown(0))
         {
-            UnityEngine.GameObject TimerClick = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load(
+            UnityEngine.GameObject TimerClick = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
                 "Prefabs/TimerClick", typeof(GameObject)));
-            UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load(
+            UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
                 "Prefabs/TimerPush", typeof(GameObject)));
         }
 
@@ -161,14 +161,14 @@ public class fire_plus_20140302 : MonoBehaviour
                 Taki = ta.Length;
                 if (Taki < takitukeNumber)
                 {
-                    maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/maki001", typeof(GameObject)));
-                    fire = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/fire001"));
+                    maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki001", typeof(GameObject)));
+                    fire = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/fire001"));
                     maki.transform.position = Camera.main.ScreenToWorldPoint(ScreenPosition);
                     maki.transform.Rotate(0, r, r);
                     fire.transform.position = maki.transform.position;
                     fire.transform.parent = maki.transform.Find("fire_trigger");
 
-                    UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load(
+                    UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
                         "Prefabs/TimerPush", typeof(GameObject)));
 
                     if (maki.transform.position.y > 0) UnityEngine.Object.DestroyObject(maki, 0);

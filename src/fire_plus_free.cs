@@ -40,7 +40,7 @@ public class fire_plus_free: MonoBehaviour {
         OptionFlag = false;
         QuitFlag = false;
         VerText = Application.loadedLevelName;
-        BugSound = (GameObject)GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/BugSound", typeof(GameObject)));
+        BugSound = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/BugSound", typeof(GameObject)));
         Lang = Application.systemLanguage.ToString ();
     }
     public string VerText;
@@ -55,7 +55,7 @@ public class fire_plus_free: MonoBehaviour {
             Destroy (BugSound);
         } else if (BugToggle == check) {
             BugText = "On";
-            if (BugSound == null) BugSound = (GameObject)GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/BugSound", typeof(GameObject)));
+            if (BugSound == null) BugSound = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/BugSound", typeof(GameObject)));
         }
         
         if (Input.GetMouseButtonUp (0)) {
@@ -69,9 +69,9 @@ public class fire_plus_free: MonoBehaviour {
                     var activeMaki = makiL.Length;
                     if (activeMaki < makiNumber) {
                         if (!(r >= 180)) {
-                            maki = ((GameObject)GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/maki002", typeof(GameObject))));
+                            maki = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/maki002", typeof(GameObject)));
                         } else {
-                            maki = ((GameObject)GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/maki003", typeof(GameObject))));
+                            maki = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/maki003", typeof(GameObject)));
                         }
                         maki.transform.position = Camera.main.ScreenToWorldPoint (ScreenPosition);
                         maki.transform.Rotate (0, r, r);
@@ -89,21 +89,21 @@ public class fire_plus_free: MonoBehaviour {
             }
         }
         if (Input.GetMouseButtonDown (0)) {
-            var TimerClick = ((GameObject)GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/TimerClick", typeof(GameObject))));
-            var TimerPush = ((GameObject)GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/TimerPush", typeof(GameObject))));
+            var TimerClick = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/TimerClick", typeof(GameObject)));
+            var TimerPush = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/TimerPush", typeof(GameObject)));
         }
         if (Input.GetMouseButton (0)) {
             if (!GameObject.Find ("TimerPush(Clone)") && !OptionFlag && !QuitFlag) {
                 var takituke = GameObject.FindGameObjectsWithTag ("takituke");
                 var activeTakituke = takituke.Length;
                 if (activeTakituke < takitukeNumber) {
-                    maki = ((GameObject)GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/maki001", typeof(GameObject))));
-                    fire = ((GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/fire001")));
+                    maki = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/maki001", typeof(GameObject)));
+                    fire = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/fire001"));
                     maki.transform.position = Camera.main.ScreenToWorldPoint (ScreenPosition);
                     maki.transform.Rotate (0, r, r);
                     fire.transform.position = maki.transform.position;
                     fire.transform.parent = maki.transform.Find ("fire_trigger");
-                    GameObject.Instantiate ((GameObject)Resources.Load ("Prefabs/TimerPush", typeof(GameObject)));
+                    GameObject.Instantiate (Resources.Load ("Prefabs/TimerPush", typeof(GameObject)));
                     if (!(maki.transform.position.y <= 0)) GameObject.DestroyObject (maki, 0);
                     else if (!(maki.transform.position.y >= -2)) GameObject.DestroyObject (maki, 0);
                     else if (Time.timeScale == 0) {

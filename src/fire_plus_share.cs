@@ -44,7 +44,7 @@ public class fire_plus_share : MonoBehaviour
 
         #region Preload
         //Insects Sound Loader
-        BugSound = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/BugSound", typeof(GameObject)));
+        BugSound = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/BugSound", typeof(GameObject)));
         #endregion
     }
 
@@ -146,7 +146,7 @@ public class fire_plus_share : MonoBehaviour
             GUILayout.EndArea();
 
             // Reset
-            if (GUI.Button(new Rect((float) 0, Sh / 20, Sw / 4, Sh / 20), string.Empty, "button"))
+            if (GUI.Button(new Rect(0, Sh / 20, Sw / 4, Sh / 20), string.Empty, "button"))
             {
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel(VerText);
@@ -171,7 +171,7 @@ public class fire_plus_share : MonoBehaviour
         else if (BugToggle == x)
         {
             BugText = "On";
-            if (BugSound == null) BugSound = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/BugSound", typeof(GameObject)));
+            if (BugSound == null) BugSound = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/BugSound", typeof(GameObject)));
         }
 
         if (Input.GetMouseButtonUp(0))
@@ -195,8 +195,8 @@ public class fire_plus_share : MonoBehaviour
                 Taki = ta.Length;
                 if (Taki < makiNumber)
                 {
-                    if (r < 180) maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/maki002", typeof(GameObject)));
-                    else maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/maki003", typeof(GameObject)));
+                    if (r < 180) maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki002", typeof(GameObject)));
+                    else maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki003", typeof(GameObject)));
                     maki.transform.position = Camera.main.ScreenToWorldPoint(ScreenPosition);
                     maki.transform.Rotate(0, r, r);
 
@@ -216,9 +216,9 @@ public class fire_plus_share : MonoBehaviour
         //Push ok
         if (Input.GetMouseButtonDown(0))
         {
-            UnityEngine.GameObject TimerClick = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load(
+            UnityEngine.GameObject TimerClick = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
                 "Prefabs/TimerClick", typeof(GameObject)));
-            UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load(
+            UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
                 "Prefabs/TimerPush", typeof(GameObject)));
         }
 
@@ -237,14 +237,14 @@ public class fire_plus_share : MonoBehaviour
                 Taki = ta.Length;
                 if (Taki < takitukeNumber)
                 {
-                    maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/maki001", typeof(GameObject)));
-                    fire = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/fire001"));
+                    maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki001", typeof(GameObject)));
+                    fire = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/fire001"));
                     maki.transform.position = Camera.main.ScreenToWorldPoint(ScreenPosition);
                     maki.transform.Rotate(0, r, r);
                     fire.transform.position = maki.transform.position;
                     fire.transform.parent = maki.transform.Find("fire_trigger");
 
-                    UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load(
+                    UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
                         "Prefabs/TimerPush", typeof(GameObject)));
 
                     if (maki.transform.position.y > 0) UnityEngine.Object.DestroyObject(maki, 0);

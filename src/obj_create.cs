@@ -8,7 +8,7 @@ public class obj_create : MonoBehaviour
     {
         if (Input.GetMouseButton(0))
         {
-            GameObject cube = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.GameObject) Resources.Load("Prefabs/cube", typeof(GameObject)));
+            GameObject cube = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/cube", typeof(GameObject)));
             Vector3 _mousePosition = Input.mousePosition;
             _mousePosition.z = _mousePosition.y / 50;
             if (_mousePosition.z < 7) _mousePosition.z = 7;

@@ -28,7 +28,7 @@ public abstract class SceneTest : System.IDisposable
     protected static dynamic Game(string controller)
     {
         Player.Start(controller);
-        return Camera.main.GetComponent(Host.FindType(controller));
+        return Camera.main.gameObject.GetComponent(Host.FindType(controller));
     }
 
     protected static void Wait(float seconds, float frameTime = FrameTime)
