@@ -6,9 +6,8 @@ public class SelectedWithMouseScript: MonoBehaviour {
     public static GameObject selectedGameObject;
     
     public virtual void Update () {
-        Ray ray = new Ray (); 
-        RaycastHit hit = new RaycastHit ();
-        ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+        RaycastHit hit;
+        Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
         if (Physics.Raycast (ray, out hit, 10f)) {
             selectedGameObject = hit.collider.gameObject;
             

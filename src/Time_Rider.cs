@@ -5,10 +5,8 @@ public class Time_Rider: MonoBehaviour {
     public virtual void Update () {
         this.transform.Translate (0, -0.01f, 0);
         if (!(this.transform.position.y >= -20)) {
-            
-            int epos = -10;
             Vector3 pos = this.transform.position;
-            pos.y = epos;
+            pos.y = -10;
             this.transform.position = pos;
         }
     }

@@ -9,9 +9,7 @@ public class TimerPush: MonoBehaviour {
         i = 1;
     }
     public virtual void Update () {
-        var t2 = Time.deltaTime * i;
-        var t5 = rimit - t2;
-        if (t5 <= 0) Destroy (this.gameObject);
+        if (rimit - Time.deltaTime * i <= 0) Destroy (this.gameObject);
         i++;
     }
 }

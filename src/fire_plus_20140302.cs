@@ -114,10 +114,7 @@ public class fire_plus_20140302 : MonoBehaviour
             // Timer Clicker
             if (GameObject.Find("TimerClick(Clone)") && !OptionFlag)
             {
-                GameObject[] ta = null;
-                int Taki = new int();
-                ta = GameObject.FindGameObjectsWithTag("maki");
-                Taki = ta.Length;
+                int Taki = GameObject.FindGameObjectsWithTag("maki").Length;
                 if (Taki < makiNumber)
                 {
                     if (r < 180) maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki002", typeof(GameObject)));
@@ -141,9 +138,9 @@ public class fire_plus_20140302 : MonoBehaviour
         //Push ok
         if (Input.GetMouseButtonDown(0))
         {
-            UnityEngine.GameObject TimerClick = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
+            UnityEngine.Object.Instantiate(Resources.Load(
                 "Prefabs/TimerClick", typeof(GameObject)));
-            UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
+            UnityEngine.Object.Instantiate(Resources.Load(
                 "Prefabs/TimerPush", typeof(GameObject)));
         }
 
@@ -155,10 +152,7 @@ public class fire_plus_20140302 : MonoBehaviour
             if (!OptionFlag)
             {
                 // Generable Count
-                GameObject[] ta = null;
-                int Taki = new int();
-                ta = GameObject.FindGameObjectsWithTag("takituke");
-                Taki = ta.Length;
+                int Taki = GameObject.FindGameObjectsWithTag("takituke").Length;
                 if (Taki < takitukeNumber)
                 {
                     maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki001", typeof(GameObject)));
@@ -168,7 +162,7 @@ public class fire_plus_20140302 : MonoBehaviour
                     fire.transform.position = maki.transform.position;
                     fire.transform.parent = maki.transform.Find("fire_trigger");
 
-                    UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
+                    UnityEngine.Object.Instantiate(Resources.Load(
                         "Prefabs/TimerPush", typeof(GameObject)));
 
                     if (maki.transform.position.y > 0) UnityEngine.Object.DestroyObject(maki, 0);

@@ -46,21 +46,20 @@ public class fire_plus_free: MonoBehaviour {
     public string VerText;
     public virtual void Start () {}
     public virtual void Update () {
-        var check = true;
         r = Random.value * 360;
         ScreenPosition = Input.mousePosition;
         ScreenPosition.z = ScreenPosition.y / Sh * 4 + 3;
         if (!BugToggle) {
             BugText = "Off";
             Destroy (BugSound);
-        } else if (BugToggle == check) {
+        } else if (BugToggle) {
             BugText = "On";
             if (BugSound == null) BugSound = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/BugSound", typeof(GameObject)));
         }
         
         if (Input.GetMouseButtonUp (0)) {
             if ((Time.timeScale == 0) && !(ScreenPosition.y / Sh >= 0.9f)) StartCoroutine_Auto (HelpFalse ());
-            if (OptionFlag == check) {
+            if (OptionFlag) {
                 if (!QuitFlag) if (!(ScreenPosition.y >= Sh / 1.75f)) StartCoroutine_Auto (OptionFalse ());
             }
             if (GameObject.Find ("TimerClick(Clone)")) {
@@ -89,8 +88,8 @@ public class fire_plus_free: MonoBehaviour {
             }
         }
         if (Input.GetMouseButtonDown (0)) {
-            var TimerClick = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/TimerClick", typeof(GameObject)));
-            var TimerPush = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/TimerPush", typeof(GameObject)));
+            GameObject.Instantiate (Resources.Load ("Prefabs/TimerClick", typeof(GameObject)));
+            GameObject.Instantiate (Resources.Load ("Prefabs/TimerPush", typeof(GameObject)));
         }
         if (Input.GetMouseButton (0)) {
             if (!GameObject.Find ("TimerPush(Clone)") && !OptionFlag && !QuitFlag) {
@@ -116,17 +115,16 @@ public class fire_plus_free: MonoBehaviour {
             }	
         }
         if (Input.GetKeyUp (KeyCode.Escape)) {
-            if (!QuitFlag) QuitFlag = true; else if (QuitFlag == true) QuitFlag = false;
+            if (!QuitFlag) QuitFlag = true; else if (QuitFlag) QuitFlag = false;
         }
         if (Input.GetKeyUp (KeyCode.Menu)) {
-            if (!OptionFlag) OptionFlag = true; else if (OptionFlag == true) OptionFlag = false;
+            if (!OptionFlag) OptionFlag = true; else if (OptionFlag) OptionFlag = false;
         }
-        if (OptionFlag == check) {
+        if (OptionFlag) {
             if (optionDummy == null) optionDummy = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/OptionDummy"));
         } else if (optionDummy != null) Destroy (optionDummy, 0);
     }
     public virtual void OnGUI () {
-        var check = true;
         var labelY = 0f;
         GUI.skin = skin;
         GUI.skin.label.margin.top = Sh / 40;
@@ -137,7 +135,7 @@ public class fire_plus_free: MonoBehaviour {
         GUI.skin.toggle.margin.top = Sh / 40;
         GUI.Box (new Rect (0, labelY, Sw, Sh / 20), string.Empty);
         if (GUI.Button (new Rect (0, 0, Sw / 4, Sh / 20), "", "button")) {
-            if (!OptionFlag) OptionFlag = true; else if (OptionFlag == check) OptionFlag = false;
+            if (!OptionFlag) OptionFlag = true; else if (OptionFlag) OptionFlag = false;
             if (Time.timeScale == 0) {
                 helpText = GameObject.Find ("helpText(Clone)");
                 Destroy (helpText, 0);
@@ -164,7 +162,7 @@ public class fire_plus_free: MonoBehaviour {
                     helpText = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/helpText"));
                     if (Lang != "Japanese" && Lang != "Unknown") helpText.GetComponent<Renderer>().material.mainTexture = Tex02;
                     Time.timeScale = 0;
-                    if (OptionFlag == check) OptionFlag = false;
+                    if (OptionFlag) OptionFlag = false;
                 }
             } else if (Time.timeScale == 0) {
                 helpText = GameObject.Find ("helpText(Clone)");
@@ -172,7 +170,7 @@ public class fire_plus_free: MonoBehaviour {
                 Time.timeScale = 1;	
             }
         }
-        if (OptionFlag == check) {
+        if (OptionFlag) {
             GUILayout.BeginArea (new Rect (0, Sh / 20, Sw, Sh / 2));
             GUILayout.Box (Tex01, Style02, GUILayout.Width (Sw), GUILayout.Height (Sh / 2.22f));
             GUILayout.EndArea ();
@@ -203,7 +201,7 @@ public class fire_plus_free: MonoBehaviour {
             }
             if (GUI.Button (new Rect (0, Sh / 2.86f, Sw, Sh / 13.33f), "", "button")) QuitFlag = true;
         }
-        if (QuitFlag == check) {
+        if (QuitFlag) {
             if (Time.timeScale == 0) {
                 helpText = GameObject.Find ("helpText(Clone)");
                 Destroy (helpText, 0);

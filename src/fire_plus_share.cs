@@ -54,8 +54,6 @@ public class fire_plus_share : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        const bool a = true;
-
         GUI.skin = skin;
         GUI.skin.label.margin.top = Sh / 40;
         GUI.skin.horizontalSlider.fixedHeight = Sh / 40;
@@ -70,8 +68,8 @@ public class fire_plus_share : MonoBehaviour
         if (GUI.Button(new Rect(0, 0, Sw / 4, Sh / 20), string.Empty, "button"))
         {
             // Options
-            if (OptionFlag == false) OptionFlag = true;
-            else if (OptionFlag == a) OptionFlag = false;
+            if (!OptionFlag) OptionFlag = true;
+            else if (OptionFlag) OptionFlag = false;
             //Pose out
             if (Time.timeScale == 0)
             {
@@ -107,7 +105,7 @@ public class fire_plus_share : MonoBehaviour
             {
                 helpText = (GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/helpText"));
                 Time.timeScale = 0;
-                if (OptionFlag == a) OptionFlag = false;
+                if (OptionFlag) OptionFlag = false;
             }
             else if (Time.timeScale == 0)
             {
@@ -118,7 +116,7 @@ public class fire_plus_share : MonoBehaviour
         #endregion Top Bar
 
         #region Option
-        if (OptionFlag == a)
+        if (OptionFlag)
         {
             // 左側 -------------------------------------------------------------------------------
             GUILayout.BeginArea(new Rect(0, Sh / 20, Sw, Sh / 2));
@@ -157,18 +155,17 @@ public class fire_plus_share : MonoBehaviour
 
     public virtual void Update()
     {
-        const bool x = true;
         r = UnityEngine.Random.value * 360;
         ScreenPosition = Input.mousePosition;
         ScreenPosition.z = ScreenPosition.y / Sh * 4 + 3;
 
         // Insects Sound
-        if (BugToggle == false)
+        if (!BugToggle)
         {
             BugText = "Off";
             UnityEngine.Object.Destroy(BugSound);
         }
-        else if (BugToggle == x)
+        else if (BugToggle)
         {
             BugText = "On";
             if (BugSound == null) BugSound = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/BugSound", typeof(GameObject)));
@@ -184,15 +181,12 @@ public class fire_plus_share : MonoBehaviour
                 Time.timeScale = 1;
             }
             // Close Option
-            if (OptionFlag == x && !(ScreenPosition.y >= Sh / 1.6f)) OptionFlag = false;
+            if (OptionFlag && !(ScreenPosition.y >= Sh / 1.6f)) OptionFlag = false;
 
             // Timer Clicker
             if (GameObject.Find("TimerClick(Clone)") && !OptionFlag)
             {
-                GameObject[] ta = null;
-                int Taki = new int();
-                ta = GameObject.FindGameObjectsWithTag("maki");
-                Taki = ta.Length;
+                int Taki = GameObject.FindGameObjectsWithTag("maki").Length;
                 if (Taki < makiNumber)
                 {
                     if (r < 180) maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki002", typeof(GameObject)));
@@ -216,9 +210,9 @@ public class fire_plus_share : MonoBehaviour
         //Push ok
         if (Input.GetMouseButtonDown(0))
         {
-            UnityEngine.GameObject TimerClick = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
+            UnityEngine.Object.Instantiate(Resources.Load(
                 "Prefabs/TimerClick", typeof(GameObject)));
-            UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
+            UnityEngine.Object.Instantiate(Resources.Load(
                 "Prefabs/TimerPush", typeof(GameObject)));
         }
 
@@ -231,10 +225,7 @@ public class fire_plus_share : MonoBehaviour
             if (!OptionFlag)
             {
                 // Generable Count
-                GameObject[] ta = null;
-                int Taki = new int();
-                ta = GameObject.FindGameObjectsWithTag("takituke");
-                Taki = ta.Length;
+                int Taki = GameObject.FindGameObjectsWithTag("takituke").Length;
                 if (Taki < takitukeNumber)
                 {
                     maki = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/maki001", typeof(GameObject)));
@@ -244,7 +235,7 @@ public class fire_plus_share : MonoBehaviour
                     fire.transform.position = maki.transform.position;
                     fire.transform.parent = maki.transform.Find("fire_trigger");
 
-                    UnityEngine.GameObject TimerPush = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load(
+                    UnityEngine.Object.Instantiate(Resources.Load(
                         "Prefabs/TimerPush", typeof(GameObject)));
 
                     if (maki.transform.position.y > 0) UnityEngine.Object.DestroyObject(maki, 0);
