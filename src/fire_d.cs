@@ -31,7 +31,7 @@ public class fire_d: MonoBehaviour {
     }
     public virtual void Update () {
         var activemaki = this.transform.parent.gameObject;
-        if (!(activemaki.transform.parent.gameObject.transform.localScale.y >= 0.51f)) {
+        if (activemaki.transform.parent.gameObject.transform.localScale.y < 0.51f) {
             this.GetComponent<ParticleSystem> ().enableEmission = false;
             GameObject.DestroyObject (this.gameObject, 3);
         }

@@ -104,7 +104,7 @@ public class fire_plus_20140302 : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             //Back to Normal Time
-            if (Time.timeScale == 0 && !(ScreenPosition.y / Sh >= 0.9f))
+            if (Time.timeScale == 0 && ScreenPosition.y / Sh < 0.9f)
             {
                 helpText = GameObject.Find("helpText(Clone)");
                 UnityEngine.Object.Destroy(helpText, 0);

@@ -58,24 +58,24 @@ public class fire_plus_free: MonoBehaviour {
         }
         
         if (Input.GetMouseButtonUp (0)) {
-            if ((Time.timeScale == 0) && !(ScreenPosition.y / Sh >= 0.9f)) StartCoroutine_Auto (HelpFalse ());
+            if (Time.timeScale == 0 && ScreenPosition.y / Sh < 0.9f) StartCoroutine_Auto (HelpFalse ());
             if (OptionFlag) {
-                if (!QuitFlag) if (!(ScreenPosition.y >= Sh / 1.75f)) StartCoroutine_Auto (OptionFalse ());
+                if (!QuitFlag) if (ScreenPosition.y < Sh / 1.75f) StartCoroutine_Auto (OptionFalse ());
             }
             if (GameObject.Find ("TimerClick(Clone)")) {
                 if (!OptionFlag && !QuitFlag) {
                     var makiL = GameObject.FindGameObjectsWithTag ("maki");
                     var activeMaki = makiL.Length;
                     if (activeMaki < makiNumber) {
-                        if (!(r >= 180)) {
+                        if (r < 180) {
                             maki = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/maki002", typeof(GameObject)));
                         } else {
                             maki = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/maki003", typeof(GameObject)));
                         }
                         maki.transform.position = Camera.main.ScreenToWorldPoint (ScreenPosition);
                         maki.transform.Rotate (0, r, r);
-                        if (!(maki.transform.position.y <= 0)) GameObject.DestroyObject (maki, 0); else 			
-                        if (!(maki.transform.position.y >= -2)) GameObject.DestroyObject (maki, 0);
+                        if (maki.transform.position.y > 0) GameObject.DestroyObject (maki, 0);
+                        else if (maki.transform.position.y < -2) GameObject.DestroyObject (maki, 0);
                         else if (Time.timeScale == 0) {
                             helpText = GameObject.Find ("helpText(Clone)");
                             Destroy (helpText, 0);
@@ -103,8 +103,8 @@ public class fire_plus_free: MonoBehaviour {
                     fire.transform.position = maki.transform.position;
                     fire.transform.parent = maki.transform.Find ("fire_trigger");
                     GameObject.Instantiate (Resources.Load ("Prefabs/TimerPush", typeof(GameObject)));
-                    if (!(maki.transform.position.y <= 0)) GameObject.DestroyObject (maki, 0);
-                    else if (!(maki.transform.position.y >= -2)) GameObject.DestroyObject (maki, 0);
+                    if (maki.transform.position.y > 0) GameObject.DestroyObject (maki, 0);
+                    else if (maki.transform.position.y < -2) GameObject.DestroyObject (maki, 0);
                     else if (Time.timeScale == 0) {
                         helpText = GameObject.Find ("helpText(Clone)");
                         Destroy (helpText, 0);
@@ -157,7 +157,7 @@ public class fire_plus_free: MonoBehaviour {
             }
         }
         if (GUI.Button (new Rect (3 * Sw / 4, 0, Sw / 4, Sh / 20), "", "button")) {
-            if (!(Time.timeScale < 1)) {
+            if (Time.timeScale >= 1) {
                 if (!QuitFlag) {
                     helpText = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/helpText"));
                     if (Lang != "Japanese" && Lang != "Unknown") helpText.GetComponent<Renderer>().material.mainTexture = Tex02;

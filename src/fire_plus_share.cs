@@ -174,14 +174,14 @@ public class fire_plus_share : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             //Back to Normal Time
-            if (Time.timeScale == 0 && !(ScreenPosition.y / Sh >= 0.9f))
+            if (Time.timeScale == 0 && ScreenPosition.y / Sh < 0.9f)
             {
                 helpText = GameObject.Find("helpText(Clone)");
                 UnityEngine.Object.Destroy(helpText, 0);
                 Time.timeScale = 1;
             }
             // Close Option
-            if (OptionFlag && !(ScreenPosition.y >= Sh / 1.6f)) OptionFlag = false;
+            if (OptionFlag && ScreenPosition.y < Sh / 1.6f) OptionFlag = false;
 
             // Timer Clicker
             if (GameObject.Find("TimerClick(Clone)") && !OptionFlag)
