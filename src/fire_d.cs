@@ -24,14 +24,14 @@ public class fire_d: MonoBehaviour {
     public virtual void Destroy60 () {
         this.GetComponent<ParticleSystem> ().enableEmission = false;
         GameObject.DestroyObject (this.transform.gameObject, 3);
-        var activemaki = this.transform.parent.gameObject;
-        var aaa = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/fire001"));
-        aaa.transform.position = activemaki.transform.position;
-        aaa.transform.parent = activemaki.transform;
+        var fireTrigger = this.transform.parent.gameObject;
+        var newFire = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/fire001"));
+        newFire.transform.position = fireTrigger.transform.position;
+        newFire.transform.parent = fireTrigger.transform;
     }
     public virtual void Update () {
-        var activemaki = this.transform.parent.gameObject;
-        if (activemaki.transform.parent.gameObject.transform.localScale.y < 0.51f) {
+        var fireTrigger = this.transform.parent.gameObject;
+        if (fireTrigger.transform.parent.localScale.y < 0.51f) {
             this.GetComponent<ParticleSystem> ().enableEmission = false;
             GameObject.DestroyObject (this.gameObject, 3);
         }

@@ -12,11 +12,11 @@ public class obj_create : MonoBehaviour
             Vector3 _mousePosition = Input.mousePosition;
             _mousePosition.z = _mousePosition.y / 50;
             if (_mousePosition.z < 7) _mousePosition.z = 7;
-            Vector3 _screenPosition = GetComponent<Camera>().ScreenToWorldPoint(_mousePosition);
-            if (_screenPosition.y < 0.5f) _screenPosition.y = 0.5f;
+            Vector3 worldPosition = GetComponent<Camera>().ScreenToWorldPoint(_mousePosition);
+            if (worldPosition.y < 0.5f) worldPosition.y = 0.5f;
             float r = UnityEngine.Random.value * 360;
-            Debug.Log(_screenPosition);
-            cube.transform.position = _screenPosition;
+            Debug.Log(worldPosition);
+            cube.transform.position = worldPosition;
             cube.transform.Rotate(r, r, r);
         }
     }
