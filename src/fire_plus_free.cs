@@ -52,7 +52,7 @@ public class fire_plus_free: MonoBehaviour {
         if (!BugToggle) {
             BugText = "Off";
             Destroy (BugSound);
-        } else if (BugToggle) {
+        } else {
             BugText = "On";
             if (BugSound == null) BugSound = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/BugSound", typeof(GameObject)));
         }
@@ -115,10 +115,10 @@ public class fire_plus_free: MonoBehaviour {
             }	
         }
         if (Input.GetKeyUp (KeyCode.Escape)) {
-            if (!QuitFlag) QuitFlag = true; else if (QuitFlag) QuitFlag = false;
+            if (!QuitFlag) QuitFlag = true; else QuitFlag = false;
         }
         if (Input.GetKeyUp (KeyCode.Menu)) {
-            if (!OptionFlag) OptionFlag = true; else if (OptionFlag) OptionFlag = false;
+            if (!OptionFlag) OptionFlag = true; else OptionFlag = false;
         }
         if (OptionFlag) {
             if (optionDummy == null) optionDummy = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/OptionDummy"));
@@ -135,7 +135,7 @@ public class fire_plus_free: MonoBehaviour {
         GUI.skin.toggle.margin.top = Sh / 40;
         GUI.Box (new Rect (0, labelY, Sw, Sh / 20), string.Empty);
         if (GUI.Button (new Rect (0, 0, Sw / 4, Sh / 20), "", "button")) {
-            if (!OptionFlag) OptionFlag = true; else if (OptionFlag) OptionFlag = false;
+            if (!OptionFlag) OptionFlag = true; else OptionFlag = false;
             if (Time.timeScale == 0) {
                 helpText = GameObject.Find ("helpText(Clone)");
                 Destroy (helpText, 0);

@@ -69,7 +69,7 @@ public class fire_plus_share : MonoBehaviour
         {
             // Options
             if (!OptionFlag) OptionFlag = true;
-            else if (OptionFlag) OptionFlag = false;
+            else OptionFlag = false;
             //Pose out
             if (Time.timeScale == 0)
             {
@@ -165,7 +165,7 @@ public class fire_plus_share : MonoBehaviour
             BugText = "Off";
             UnityEngine.Object.Destroy(BugSound);
         }
-        else if (BugToggle)
+        else
         {
             BugText = "On";
             if (BugSound == null) BugSound = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/BugSound", typeof(GameObject)));
