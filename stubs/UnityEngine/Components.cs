@@ -9,6 +9,7 @@ namespace UnityEngine
     public class Camera : Component
     {
         const float FieldOfView = 60, Near = 0.3f, Far = 1000;
+        static readonly float TanHalfFov = MathF.Tan(FieldOfView * Mathf.Deg2Rad / 2);
         Matrix4x4? projection;
 
         public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c);
@@ -21,7 +22,7 @@ namespace UnityEngine
             get
             {
                 if (projection.HasValue) return projection.Value;
-                var f = 1 / MathF.Tan(FieldOfView * Mathf.Deg2Rad / 2);
+                var f = 1 / TanHalfFov;
                 return Matrix4x4.Rows(f / Aspect, 0, 0, 0, 0, f, 0, 0, 0, 0, (Far + Near) / (Near - Far), 2 * Far * Near / (Near - Far), 0, 0, -1, 0);
             }
             set => projection = value;
@@ -40,7 +41,7 @@ namespace UnityEngine
         // Pixel (x, y) from the bottom left, z the distance along forward.
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            var h = MathF.Tan(FieldOfView * Mathf.Deg2Rad / 2) * position.z;
+            var h = TanHalfFov * position.z;
             var local = new Vector3((2 * position.x / Screen.width - 1) * h * Aspect, (2 * position.y / Screen.height - 1) * h, position.z);
             return transform.position + transform.rotation * local;
         }
@@ -146,7 +147,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material shared;
-        public Material material { get => shared ??= new Material(); set => shared = value; }
+        public Material material => shared ??= new Material();
     }
 
     public class Light : Component
